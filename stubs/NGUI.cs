@@ -30,14 +30,14 @@ public class UILabel : UIWidget
 	public static int charactersPerLine = 24;
 	public string text = "";
 
-	// Only the height is laid out: each line of text is 25 high, the whole rounded up to an even
-	// height, so one to six lines give 26, 50, 76, 100, 126 and 150.
+	// Only the height is laid out: each line of text, a blank one too, is 25 high, the whole
+	// rounded up to an even height, so one to six lines give 26, 50, 76, 100, 126 and 150.
 	public Vector2 localSize
 	{
 		get
 		{
 			int lines = 0;
-			foreach (string line in text.Split ('\n')) lines += (line.Length + charactersPerLine - 1) / charactersPerLine;
+			foreach (string line in text.Split ('\n')) lines += System.Math.Max (1, (line.Length + charactersPerLine - 1) / charactersPerLine);
 			int height = lines * 25;
 			return new Vector2 (0f, height + height % 2);
 		}
