@@ -41,7 +41,7 @@ public static class Program
 		Host.Frame (Step);
 		for (int talk = 0; talk < 50 && text.text != done_text; talk++)
 		{
-			bool walk = npc.step >= Npc_script.STEP.MOVE_UP && npc.step <= Npc_script.STEP.MOVE_RIGHT;
+			bool walk = Walk_Named (npc);
 			Host.Contact (player.gameObject, npc.gameObject);
 			for (int frame = 0; frame < 1000 && !Waiting (npc); frame++) Host.Frame (Step);
 			if (walk) Console.WriteLine ("\"19\" walks to " + npc.transform.localPosition);
@@ -64,10 +64,16 @@ public static class Program
 		Console.WriteLine ("The exit opens " + SceneManager.GetActiveScene ().name);
 	}
 
+	// The character's last line named a direction: the next run into it starts the walk.
+	static bool Walk_Named (Npc_script npc)
+	{
+		return npc.step >= Npc_script.STEP.MOVE_UP && npc.step <= Npc_script.STEP.MOVE_RIGHT;
+	}
+
 	// The character waits for the player: to say its next line, or to walk.
 	static bool Waiting (Npc_script npc)
 	{
-		return npc.next_step == Npc_script.STEP.NONE && (npc.step == Npc_script.STEP.CONVERSATION_READY || (npc.step >= Npc_script.STEP.MOVE_UP && npc.step <= Npc_script.STEP.MOVE_RIGHT));
+		return npc.next_step == Npc_script.STEP.NONE && (npc.step == Npc_script.STEP.CONVERSATION_READY || Walk_Named (npc));
 	}
 
 	static string Played (AudioSource source)

@@ -68,6 +68,7 @@ namespace UnityEngine
 				GameObject gone = d.Key as GameObject;
 				if (gone == null) continue;
 				objects.Remove (gone);
+				behaviours.RemoveAll (b => b.gameObject == gone);
 				foreach (Component c in gone.components) c.destroyed = true;
 			}
 		}
