@@ -44,6 +44,7 @@ public static class Program
 			bool walk = Walk_Named (npc);
 			Host.Contact (player.gameObject, npc.gameObject);
 			for (int frame = 0; frame < 1000 && !Waiting (npc); frame++) Host.Frame (Step);
+			Host.Frame (Step); // the Event_Manager takes an event on the frame after it is sent
 			if (walk) Console.WriteLine ("\"19\" walks to " + npc.transform.localPosition);
 			else Console.WriteLine ("\"19\" says \"" + text.text + "\" in " + npc.Balloon.spriteName);
 			if (events.step != told) Console.WriteLine ("Event_Manager: " + (told = events.step));

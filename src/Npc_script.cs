@@ -223,7 +223,7 @@ public class Npc_script : MonoBehaviour
 						Next_position = new Vector3 (Now_position.x + 128, Now_position.y - 64, Now_position.z);
 						next_step = STEP.MOVE;
 					}
-					else if (lines [Sentence_number].Contains (""))
+					else if (lines [Sentence_number] == string.Empty)
 					{
 						Upgrade_Event ();
 						step = STEP.NONE;

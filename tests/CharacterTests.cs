@@ -101,7 +101,7 @@ public class CharacterTests : Scene
 	}
 
 	[Fact]
-	public void A_map_character_talks_and_walks_line_by_line_sends_its_event_once_and_then_repeats_its_Done_Text ()
+	public void A_map_character_talks_and_walks_line_by_line_sends_its_event_once_at_the_end_and_then_repeats_its_Done_Text ()
 	{
 		Event_Manager_Script events = Room.Add<Event_Manager_Script> ("Event_Manager");
 		Npc_script npc = Room.Npc ("19", "Hello, little dew. Welcome to the first hall of our museum.\n[FFFFF1]Follow me.\nBye.\n", true);
@@ -112,10 +112,11 @@ public class CharacterTests : Scene
 		Assert.Equal ("Balloon_03", npc.Balloon.spriteName);
 		Talk (player, npc);
 		Assert.Equal (new Vector3 (128f, 64f, 0f), npc.transform.localPosition);
-		Assert.Equal (Event_Manager_Script.STEP.NPC_19_DONE, events.step);
-		events.step = Event_Manager_Script.STEP.NONE;
+		Assert.Equal (Event_Manager_Script.STEP.NONE, events.step);
 		Talk (player, npc);
 		Assert.Equal ("Bye.", Text (npc.Text_Object).text);
+		Assert.Equal (Event_Manager_Script.STEP.NPC_19_DONE, events.step);
+		events.step = Event_Manager_Script.STEP.NONE;
 		Talk (player, npc);
 		Talk (player, npc);
 		Assert.Equal ("See you again.", Text (npc.Text_Object).text);
