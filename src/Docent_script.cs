@@ -24,7 +24,6 @@ public class Docent_script : MonoBehaviour {
     public STEP step = STEP.NONE;
     public STEP next_step = STEP.NONE;
     int Sentence_number;
-    string td;
     string[] lines;
 
     public Vector3 Now_position;
@@ -448,10 +447,9 @@ public class Docent_script : MonoBehaviour {
 		}
 	}
     public void loadText(TextAsset text_data) {
-        td = text_data.text;
         // Splitting on '\n' keeps any '\r' from CRLF files at the end of each line. A trailing
         // newline gives a final empty entry that ends the script.
-        lines = td.Split('\n');
+        lines = text_data.text.Split('\n');
     }
     IEnumerator Monolouge_Coroutine() {
         // Only the object named Docent in ELEVATOR or ENDING waits 2 s; in BASE_09 it speaks at

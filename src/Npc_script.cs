@@ -24,7 +24,6 @@ public class Npc_script : MonoBehaviour
 	public STEP step = STEP.NONE;
 	public STEP next_step = STEP.NONE;
 	int Sentence_number = 0;
-	string td;
 	string[] lines;
 
 	public Vector3 Now_position;
@@ -403,10 +402,9 @@ public class Npc_script : MonoBehaviour
 
 	public void loadText(TextAsset text_data)
 	{
-		td = text_data.text;
 		// Splits on '\n' only, so a CRLF file leaves '\r' on each entry and its blank end line is
 		// "\r", not string.Empty.
-		lines = td.Split('\n');        
+		lines = text_data.text.Split('\n');        
 	}
 
 	/// <summary>

@@ -25,7 +25,6 @@ public class WhiteDewNpc : MonoBehaviour
 	public STEP step = STEP.NONE;
 	public STEP next_step = STEP.NONE;
 	int Sentence_number = 0;
-	string td;
 	string[] lines;
 
 	public Vector3 Now_position;
@@ -386,10 +385,9 @@ public class WhiteDewNpc : MonoBehaviour
 
 	public void loadText(TextAsset text_data)
 	{
-		td = text_data.text;
 		// Split on '\n' leaves any '\r' from CRLF files on each entry, so the end test against
 		// string.Empty relies on LF line endings.
-		lines = td.Split('\n');        
+		lines = text_data.text.Split('\n');        
 	}
 	IEnumerator MonologueDone()
 	{
