@@ -42,14 +42,14 @@ public class Docent_script : MonoBehaviour {
     public TextAsset[] Docent_TextAsset_En;
     public bool Ready = false;
     string Done_text;
-    string st;
+    string language;
     void Start() {
         player = GameObject.Find("Player").GetComponent<Player_Controller_script>();
         Text = Text_Object.GetComponent<UILabel>();
         Text_Ani = Text_Object.GetComponent<TypewriterEffect>();
         Now_position = this.GetComponent<Transform>().localPosition;
         Npc_ani = this.GetComponent<UISpriteAnimation>();
-        st = Localization.language;
+        language = Localization.language;
         Docent_Load_Text (PlayerPrefs.GetFloat ("PROCESS"));
     }
 
@@ -356,91 +356,91 @@ public class Docent_script : MonoBehaviour {
 		// At 0.5 the script depends on the scene: BASE_09 uses asset 0 and ELEVATOR uses asset 1.
 		if (Process == 0.5f) {
 			if (SceneManager.GetActiveScene ().name == "BASE_09") {
-				if (st == "한국어") {
+				if (language == "한국어") {
 					Done_text = "...";
 					loadText (Docent_TextAsset_Kr [0]);
-				} else if (st == "ENGLISH") {
+				} else if (language == "ENGLISH") {
 					Done_text = "...";
 					loadText (Docent_TextAsset_En [0]);
 				}				
 			} else if (SceneManager.GetActiveScene ().name == "ELEVATOR") {
-				if (st == "한국어") {
+				if (language == "한국어") {
 					Done_text = "1관입니다. 좋은 시간되시길.";
 					loadText (Docent_TextAsset_Kr [1]);
-				} else if (st == "ENGLISH") {
+				} else if (language == "ENGLISH") {
 					Done_text = "This is number 1 hall. I hope you have good time.";
 					loadText (Docent_TextAsset_En [1]);
 				}				
 			}
 		} 
 		else if (Process == 1.4f) {
-			if (st == "한국어") {
+			if (language == "한국어") {
 				Done_text = "건투를 빌어요.";
 				loadText (Docent_TextAsset_Kr [2]);
-			} else if (st == "ENGLISH") {
+			} else if (language == "ENGLISH") {
 				Done_text = "Good luck.";
 				loadText (Docent_TextAsset_En [2]);
 			}				
 		} 
 		else if (Process == 2.41f) {
-			if (st == "한국어") {
+			if (language == "한국어") {
 				Done_text = "부디 긴장을 늦추지 마세요.";
 				loadText (Docent_TextAsset_Kr [3]);
-			} else if (st == "ENGLISH") {
+			} else if (language == "ENGLISH") {
 				Done_text = "Please don’t ease your tension.";
 				loadText (Docent_TextAsset_En [3]);
 			}				
 		} 
 		else if (Process == 2.99f) {
-			if (st == "한국어") {
+			if (language == "한국어") {
 				Done_text = "이번에도 잘 해낼 거라 믿을게요.";
 				loadText (Docent_TextAsset_Kr [4]);
-			} else if (st == "ENGLISH") {
+			} else if (language == "ENGLISH") {
 				Done_text = "I believe you can do it this time as well.";
 				loadText (Docent_TextAsset_En [4]);
 			}				
 		}
 		else if (Process == 3.7f) {
-			if (st == "한국어") {
+			if (language == "한국어") {
 				Done_text = "힘들겠지만 포기하지 말아요.";
 				loadText (Docent_TextAsset_Kr [5]);
-			} else if (st == "ENGLISH") {
+			} else if (language == "ENGLISH") {
 				Done_text = "It must be tough but don’t give up.";
 				loadText (Docent_TextAsset_En [5]);
 			}				
 		}
 		else if (Process == 4.8f) {
-			if (st == "한국어") {
+			if (language == "한국어") {
 				Done_text = "좋아요. 벌써 6관이군요.";
 				loadText (Docent_TextAsset_Kr [6]);
-			} else if (st == "ENGLISH") {
+			} else if (language == "ENGLISH") {
 				Done_text = "Great. It is already 6 hall.";
 				loadText (Docent_TextAsset_En [6]);
 			}				
 		}
 		else if (Process == 5.9f) {
-			if (st == "한국어") {
+			if (language == "한국어") {
 				Done_text = "거의 다 왔네요. 힘내요.";
 				loadText (Docent_TextAsset_Kr [7]);
-			} else if (st == "ENGLISH") {
+			} else if (language == "ENGLISH") {
 				Done_text = "You are almost there. Cheer up.";
 				loadText (Docent_TextAsset_En [7]);
 			}				
 		}
 		else if (Process == 6.8f) {
-			if (st == "한국어") {
+			if (language == "한국어") {
 				Done_text = "마지막 관이에요.";
 				loadText (Docent_TextAsset_Kr [8]);
-			} else if (st == "ENGLISH") {
+			} else if (language == "ENGLISH") {
 				Done_text = "This is the last hall.";
 				loadText (Docent_TextAsset_En [8]);
 			}				
 		}
 		else if (Process == 7.99f) {
-			if (st == "한국어") {
+			if (language == "한국어") {
 				Done_text = "제가 해줄 수 있는 말은 여기까지예요. 잘 가요, 가여운 이슬.";
 				loadText (Docent_TextAsset_Kr [9]);
-			} else if (st == "ENGLISH") {
+			} else if (language == "ENGLISH") {
 				Done_text = "This is all I can say to you. Goodbye, my poor dew.";
 				loadText (Docent_TextAsset_En [9]);
 			}				

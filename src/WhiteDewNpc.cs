@@ -371,13 +371,13 @@ public class WhiteDewNpc : MonoBehaviour
 		}
 	}
 
-	public void NPC_LOAD_TEXT(string st)
+	public void NPC_LOAD_TEXT(string language)
 	{
-		if(st == "한국어")
+		if(language == "한국어")
 		{
 			loadText (TEXT_KR);
 		}
-		else if(st == "ENGLISH")
+		else if(language == "ENGLISH")
 		{
 			loadText (TEXT_EN);
 		}
