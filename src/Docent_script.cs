@@ -257,23 +257,23 @@ public class Docent_script : MonoBehaviour {
         Sfx_manager_script.Instance.Normal_npc_conversation_sfx();
         // The rounded label height picks the balloon: 26, 50, 76, 100, 126 or 150 map to
         // Balloon_01 to Balloon_06. Any other height keeps the previous sprite.
-        float balloontext = Mathf.Round(Text.localSize.y);
-        if (balloontext == 26f) {
+        float Text_y = Mathf.Round(Text.localSize.y);
+        if (Text_y == 26f) {
             Balloon.spriteName = "Balloon_01";
         }
-        else if (balloontext == 50f) {
+        else if (Text_y == 50f) {
             Balloon.spriteName = "Balloon_02";
         }
-        else if (balloontext == 76f) {
+        else if (Text_y == 76f) {
             Balloon.spriteName = "Balloon_03";
         }
-        else if (balloontext == 100f) {
+        else if (Text_y == 100f) {
             Balloon.spriteName = "Balloon_04";
         }
-        else if (balloontext == 126f) {
+        else if (Text_y == 126f) {
             Balloon.spriteName = "Balloon_05";
         }
-        else if (balloontext == 150f) {
+        else if (Text_y == 150f) {
             Balloon.spriteName = "Balloon_06";
         }
         Balloon.MakePixelPerfect();
@@ -471,23 +471,23 @@ public class Docent_script : MonoBehaviour {
         }
         Sfx_manager_script.Instance.Normal_npc_conversation_sfx();
         Text.text = lines[Sentence_number];
-        float balloontext = Mathf.Round(Text.localSize.y);
-        if (balloontext == 26f) {
+        float Text_y = Mathf.Round(Text.localSize.y);
+        if (Text_y == 26f) {
             Balloon.spriteName = "Balloon_01";
         }
-        else if (balloontext == 50f) {
+        else if (Text_y == 50f) {
             Balloon.spriteName = "Balloon_02";
         }
-        else if (balloontext == 76f) {
+        else if (Text_y == 76f) {
             Balloon.spriteName = "Balloon_03";
         }
-        else if (balloontext == 100f) {
+        else if (Text_y == 100f) {
             Balloon.spriteName = "Balloon_04";
         }
-        else if (balloontext == 126f) {
+        else if (Text_y == 126f) {
             Balloon.spriteName = "Balloon_05";
         }
-        else if (balloontext == 150f) {
+        else if (Text_y == 150f) {
             Balloon.spriteName = "Balloon_06";
         }
         Balloon.MakePixelPerfect();
